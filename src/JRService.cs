@@ -14,6 +14,11 @@ public partial class JRService {
     //=============================DELETE=============================//
     public void Delete(string url, JRService_data action, int timeout = 0) {
         if (!string.IsNullOrEmpty(url) && action != null) {
+            Timing.RunCoroutine(this.Delete_IEnumerator(url, action, timeout));
+        } else if (action != null && action.callback != null) {
+            action.callback(-1, null, "Url is null or empty");
+        } else {
+            Debug.Log("Url is null or empty");
         }
     }
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Selmerio.ui;
-using Selmerio.math;
 using DG.Tweening;
 using System;
 using System.Runtime.InteropServices;

@@ -2,16 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UnityEngine.Video;
-using Spine.Unity;
 using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using UnityEngine.EventSystems;
 using LitJson;
-using Spine;
 using XCharts;
 using UnityEngine.Events;
-using static LocationWebServiceManager;
 
 /// <summary>
 /// 风险评估场景类
@@ -268,9 +264,6 @@ public class JinRongScenarioFiveUI : MonoBehaviour
 
             // The screenshot is taken before the input fields are cleared.
             sort(Panel5.name);
-            // The fields are cleared here, before Summarize_post reads them in the lines below.
-            // This means the text sent is the cleared value, not what the trainee typed.
-            panel6InputFielddefult();
             OutSystem.gameObject.SetActive(true);
             // The summary is posted only for specialistChoose 0, while the scores are posted on
             // exit for both 0 and 2.
@@ -278,6 +271,9 @@ public class JinRongScenarioFiveUI : MonoBehaviour
             {
                 StartCoroutine(SingletonByMonoBehaviour<JinRongExperienceManager>.instance._jinRongServiceManager.Summarize_post(webGLNativeInputField1.text, webGLNativeInputField2.text, webGLNativeInputField3.text));
             }
+            // The fields are cleared only after Summarize_post has read them above, so the text
+            // sent is what the trainee typed.
+            panel6InputFielddefult();
             
         });
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using UniRx;
-using UGUILibrary.Utils;
 
 public class LoginPanel_view : SingletonByMonoBehaviour<LoginPanel_view> {
     [HideInInspector]
@@ -28,6 +26,7 @@ public class LoginPanel_view : SingletonByMonoBehaviour<LoginPanel_view> {
 
 		//设置登录编辑框
 		loginPanel_viewmodel = transform.GetComponent<LoginPanel_viewmodel>();
+		loginPanel_viewmodel.Login_error.onValueChanged += error_onValueChanged;
 		jinRongServiceManager = GameObject.Find("SeverManager").GetComponent<JinRongServiceManager>();
 	}
 
@@ -53,6 +52,7 @@ public class LoginPanel_view : SingletonByMonoBehaviour<LoginPanel_view> {
 		}
 
 		OnInitialize();
+		OnRevealed_callback(1);
 
 		//读取大题集
 		StartCoroutine(jinRongServiceManager.ReadquestionLoad());

@@ -1,6 +1,5 @@
 using System;
 
-namespace Selmerio.framework {
     public abstract class SingletonByClass<T> where T :class,new(){
         private static volatile T selmerio_instance;
         protected static readonly Object selmerio_lock=new Object();
@@ -24,4 +23,3 @@ namespace Selmerio.framework {
             }
         }
     }
-}

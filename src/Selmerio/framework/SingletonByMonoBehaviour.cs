@@ -1,6 +1,5 @@
 using UnityEngine;
 
-namespace Selmerio.framework {
     public abstract class SingletonByMonoBehaviour<T> : MonoBehaviour where T : SingletonByMonoBehaviour<T> {
         #region  -- ! Singleton 单列继承自mono的做法
         protected static volatile T selmerio_instance;
@@ -48,4 +47,3 @@ namespace Selmerio.framework {
 
         #endregion
     }
-}

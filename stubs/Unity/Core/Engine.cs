@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public static float FrameTime = 1f / 30f;
         public static int RequestsInFlight;
+        internal static int RequestsFinished;
         public static Action<string> Log = Console.WriteLine;
         public static string StreamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static string PersistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "JinRong");
@@ -78,8 +79,10 @@ namespace UnityEngine
             {
                 var wait = System.Diagnostics.Stopwatch.StartNew();
                 while (pendingLoads.Count == 0 && RequestsInFlight > 0 && wait.Elapsed.TotalSeconds < 60) System.Threading.Thread.Sleep(1);
+                int finished = RequestsFinished;
                 Frame();
-                if (!Busy) return;
+                // A request that ended during the frame resumes its coroutine only in the next one.
+                if (!Busy && finished == RequestsFinished) return;
             }
         }
 

@@ -130,6 +130,7 @@ namespace UnityEngine.Networking
             finally
             {
                 fetched = true;
+                Interlocked.Increment(ref Engine.RequestsFinished);
                 Interlocked.Decrement(ref Engine.RequestsInFlight);
             }
         }

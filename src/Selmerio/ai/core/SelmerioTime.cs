@@ -9,14 +9,14 @@ namespace Selmerio.ai.core {
         /// </summary>
         /// <param name="value">定时器间隔时间</param>
         /// <param name="callback">定时完成后的回调函数</param>
-        /// <param name="single_tag">创建单一定时器的标识（new 新的时非阻塞的）</param>
-        public void timer(float value,Action callback,string single_tag=null) {
+        /// <param name="tag">创建单一定时器的标识（new 新的时非阻塞的）</param>
+        public void timer(float value,Action callback,string tag=null) {
             // A non-empty tag first kills any pending timer with the same tag, so at most one
             // timer per tag is ever waiting.
             bool isSingleton = false;
-            if (!string.IsNullOrEmpty(single_tag)) {
+            if (!string.IsNullOrEmpty(tag)) {
                 isSingleton = true;
-                this.close(single_tag);
+                this.close(tag);
             }
             // A zero or negative interval runs the callback at once, synchronously and without a
             // coroutine; an earlier timer with the same tag is still cancelled.
@@ -25,7 +25,7 @@ namespace Selmerio.ai.core {
                     Timing.RunCoroutine(this.timerIEnumerator(value, callback));
                     return;
                 }
-                Timing.RunCoroutine(this.timerIEnumerator(value, callback), "timer_" + single_tag);
+                Timing.RunCoroutine(this.timerIEnumerator(value, callback), "timer_" + tag);
             } else {
                 if(callback!=null) callback();
             }
@@ -40,8 +40,8 @@ namespace Selmerio.ai.core {
         /// Only kills timers that were started with this tag; untagged timers cannot be cancelled
         /// here.
         /// </summary>
-        public void close(string single_tag) {
-            Timing.KillCoroutines("timer_" + single_tag);
+        public void close(string tag) {
+            Timing.KillCoroutines("timer_" + tag);
         }
 
     }
