@@ -29,16 +29,10 @@ public static class Commands
                 case "show": return Show(w.Length > 1 ? line.Trim().Substring(5).Trim() : null);
                 default: return "unknown command: " + w[0] + " (click, type, pick, drag, wait, show, quit)\n";
             }
-            Idle();
+            Engine.RunUntilIdle();
         }
         catch (Exception e) { result += (e is ArgumentException || e is FormatException ? e.Message : e.ToString()) + "\n"; }
         return result;
-    }
-
-    // Frames until no scene load or web request is pending.
-    public static void Idle()
-    {
-        Engine.RunUntilIdle();
     }
 
     static string Need(string[] w, int n)

@@ -11,7 +11,7 @@ public static class Program
             if (args[i] == "--url") Engine.AbsoluteURL = args[i + 1];
         Scenes.RegisterAll();
         SceneManager.LoadSceneAsync(0);
-        Commands.Idle();
+        Engine.RunUntilIdle();
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Console.Write(Commands.Run(line));

@@ -48,7 +48,7 @@ public static class JobTestKit
         typeof(SingletonByClass<SelmerioUI>).GetField("selmerio_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.RegisterAll();
         SceneManager.LoadSceneAsync(0);
-        Commands.Idle();
+        Engine.RunUntilIdle();
     }
 
     // Runs the commands in turn; fails on a script's exception or an unknown object. Returns what they printed.

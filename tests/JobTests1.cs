@@ -72,7 +72,7 @@ public class JobTests1
         Assert.True(Active("BeginsimulateBtn"));
         JinRongServiceManager s = Service;
         s.StartCoroutine(s.Scoreset()); // as scenario five's exit does
-        Commands.Idle();
+        Engine.RunUntilIdle();
         Assert.Equal("42 2", Posts("score").Select(f => f["id"] + " " + f["mode"]).Single());
     }
 
@@ -142,7 +142,7 @@ public class JobTests1
         Engine.Frame();
         Assert.Equal("Loading", Scene);
         Assert.NotEqual(Quaternion.identity, Find("UILoading").transform.rotation);
-        Commands.Idle();
+        Engine.RunUntilIdle();
         Assert.Equal("JinRongExperience", Scene);
         Assert.Equal("JinRongExperience", Globe.nextSceneName);
     }
@@ -157,7 +157,7 @@ public class JobTests1
         for (int i = 0; i < 5 && Scene != "JinRongExperience"; i++) Engine.Frame();
         Assert.True(Active("SelmerioMessgeBox"));
         Assert.Contains("正在加载模型", Show("SelmerioMessgeBox"));
-        Commands.Idle();
+        Engine.RunUntilIdle();
         Assert.False(Active("SelmerioMessgeBox"));
         Assert.Contains("\"_LDR\"", Posts("viewdata").Single()["data"]);
         Assert.Equal(1, Get<JinRongExperienceManager>("JinRongExperienceManager").expectNum);

@@ -36,7 +36,7 @@ public class JobTests2 : IDisposable
         Planrecord.Allplannum = step;
         Globe.nextSceneName = "JinRongExperience";
         UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(1);
-        Commands.Idle();
+        Engine.RunUntilIdle();
         Do("wait 1");
         Assert.Equal("JinRongExperience", Scene);
     }
