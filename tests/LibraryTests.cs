@@ -124,6 +124,8 @@ public class LibraryTests
             s.Get(u + "g", new SelmerioService.SelmerioService_data { callback = (c, d, e) => got["get data"] = c + " " + Encoding.UTF8.GetString(d), downloadProgress = progress.Add });
             s.Get(u + "g", R("get request"));
             s.Head(u + "h", R("head request"));
+            s.Head(u + "h", T("head text"));
+            s.Delete(u + "d", new SelmerioService.SelmerioService_data { callback = (c, d, e) => got["delete data"] = c + " " + (d == null) });
             s.Post(u + "p", new Dictionary<string, string> { { "a", "1" } }, T("post fields"));
             s.Post(u + "p", "raw", D("post string"));
             s.Post(u + "p", sections, T("post multipart"));
@@ -148,6 +150,7 @@ public class LibraryTests
             Assert.Equal("200 GET /g ", got["get data"]);
             Assert.Equal("200 GET", got["get request"]);
             Assert.Equal("200 HEAD", got["head request"]);
+            Assert.Equal("200 ", got["head text"]);
             Assert.Equal("200 POST /p a=1", got["post fields"]);
             Assert.Equal("200 POST /p raw", got["post string"]);
             Assert.Matches("name=\"k\"\\s+.*\\s+v", got["post multipart"]);
@@ -156,6 +159,7 @@ public class LibraryTests
             Assert.Equal("200 PUT /u AB", got["put bytes"]);
             Assert.Equal("200 PUT /u 体", got["put string"]);
             Assert.Equal("200 DELETE", got["delete request"]);
+            Assert.Equal("200 True", got["delete data"]);
             Assert.Equal("404 ", got["http error"]);
             Assert.Equal("GET /f ", File.ReadAllText(Path.Combine(dir, "f.txt")));
             Assert.Equal("200 3x2", got["texture"]);

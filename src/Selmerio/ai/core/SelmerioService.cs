@@ -482,11 +482,11 @@ namespace Selmerio.ai.core
 				if(uwr.isHttpError || uwr.isNetworkError) {
 					Debug.Log(uwr.error);
 				    if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.data,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.data : null,uwr.error);
 					}
 				}else {
 					if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.data,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.data : null,uwr.error);
 					}
                 }
 			}
@@ -519,7 +519,7 @@ namespace Selmerio.ai.core
 					}
 				}else {
 					if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.text,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.text : null,uwr.error);
 					}
                 }
 			}
@@ -1294,11 +1294,11 @@ namespace Selmerio.ai.core
 				if(uwr.isHttpError || uwr.isNetworkError) {
 					Debug.Log(uwr.error);
 				    if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.data,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.data : null,uwr.error);
 					}
 				}else {
 					if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.data,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.data : null,uwr.error);
 					}
                 }
 			}
@@ -1331,7 +1331,7 @@ namespace Selmerio.ai.core
 					}
 				}else {
 					if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.text,uwr.error);
+						action.callback(uwr.responseCode,uwr.downloadHandler != null ? uwr.downloadHandler.text : null,uwr.error);
 					}
                 }
 			}
