@@ -87,14 +87,10 @@ public static partial class ExperienceSceneBuilder
         var ui = canvas.GetComponent<JinRongExperienceUIManager>();
 
         // Top menu: the plan bar (one item a step, its marker as child 1), the description button, the scene title.
-        var plan = Add<SelmerioScrollRect>(canvas, "Topmenu/planPanel/ScrollView");
-        plan.viewport = (RectTransform)N(plan.gameObject, "Viewport").transform;
-        plan.content = (RectTransform)N(plan.gameObject, "Viewport/Content").transform;
-        plan.viewport.sizeDelta = new Vector2(1200, 60);
-        plan.content.sizeDelta = new Vector2(2100, 80);
+        GameObject plan = Scenes.Scroll(N(canvas, "Topmenu/planPanel"), "ScrollView");
         for (int i = 1; i <= 14; i++)
         {
-            GameObject item = N(plan.content.gameObject, "step" + i);
+            GameObject item = N(plan, "step" + i);
             Txt(item, "Text", i.ToString());
             N(item, "marker", typeof(RawImage));
         }
