@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using XCharts;
 
 // The user's commands (../shared/DESIGN.md): click, type, pick, drag, wait, show. Run returns what the command prints;
 // Debug.Log lines go to Engine.Log as they come.
@@ -41,10 +42,12 @@ public static class Commands
         return w[1];
     }
 
-    // Clicks a Button (nothing happens while it is inactive or not interactable) or switches a Toggle on.
+    // Clicks a Button (nothing happens while it is inactive or not interactable) or switches a Toggle on; nothing at
+    // zero scale, or under an object at zero scale, is on screen to be hit.
     static string Click(string path)
     {
         GameObject g = Get(path);
+        for (Transform p = g.transform; p != null; p = p.parent) if (Closed(p)) return "";
         Button b = g.GetComponent<Button>();
         if (b != null) { b.OnPointerClick(new PointerEventData(EventSystem.current)); return ""; }
         Toggle t = g.GetComponent<Toggle>();
@@ -105,13 +108,29 @@ public static class Commands
         sb.Append(' ', depth * 2).Append(t.name);
         if (!t.gameObject.activeInHierarchy) { sb.Append(" (inactive)\n"); return; }
         if (Siblings(t).Count(s => s.name == t.name) > 1) sb.Append('[').Append(Index(t)).Append(']');
+        if (Closed(t)) { sb.Append(" (closed)\n"); return; }
         sb.Append(Describe(t.gameObject)).Append('\n');
         for (int i = 0; i < t.childCount; i++) List(sb, t.GetChild(i), depth + 1);
     }
 
+    // Panels open and close by their scale: at zero nothing of them is on screen.
+    static bool Closed(Transform t) { return t.localScale == Vector3.zero; }
+
     static string Describe(GameObject g)
     {
         string s = "";
+        Quaternion r = g.transform.localRotation;
+        double angle = Math.Round(Math.IEEERemainder(2 * Math.Atan2(r.z, r.w) * 180 / Math.PI, 360), 1);
+        if (angle != 0) s += " [angle " + angle.ToString("0.0", CultureInfo.InvariantCulture) + "]";
+        Graphic image = (Graphic)g.GetComponent<Image>() ?? g.GetComponent<RawImage>();
+        if (image != null && image.color != Color.white)
+            s += " [color " + string.Join(",", new[] { image.color.r, image.color.g, image.color.b }.Select(c => Math.Round(c * 255))) + "]";
+        LineChart chart = g.GetComponent<LineChart>();
+        if (chart != null)
+            s += " [chart " + string.Join(" ", chart.xAxis0.data) + string.Concat(chart.series.list.Select((serie, i) =>
+                " | " + i + ": " + string.Join(" ", serie.yData.Select(v => ((float)v).ToString(CultureInfo.InvariantCulture))))) + "]";
+        AudioSource audio = g.GetComponent<AudioSource>();
+        if (audio != null && audio.played.Count > 0) s += " [played " + audio.played.Last().name + "]";
         Text text = g.GetComponent<Text>();
         if (text != null) s += " \"" + Flat(text.text) + "\"";
         InputField f = g.GetComponent<InputField>();

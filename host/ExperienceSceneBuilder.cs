@@ -67,10 +67,28 @@ public static partial class ExperienceSceneBuilder
 
     static GameObject Anim(GameObject parent, string name) { return W(parent, name); }
 
+    // A scenario's animation objects Animators0-3 (blank), under a stage root of their own.
+    static GameObject[] Anims(string root)
+    {
+        GameObject anims = W(null, root, 0, true);
+        return Enumerable.Range(0, 4).Select(i => Anim(anims, "Animators" + i)).ToArray();
+    }
+
+    // A scenario's dialogue: two speakers' panels, each with its portrait and the texts named.
+    static void Dialogue(GameObject scenario, params string[] texts)
+    {
+        for (int k = 1; k <= 2; k++)
+        {
+            N(scenario, "TelltalkPanel/Tellpanel" + k + "/ImageMask/TouImage", typeof(RawImage));
+            foreach (string t in texts) Txt(scenario, "TelltalkPanel/Tellpanel" + k + "/" + t);
+        }
+    }
+
     public static void RegisterPrefabs()
     {
-        // The message box that JinRongExperienceManager.Message_show loads through SelmerioUI.
-        Engine.RegisterPrefab("Vertical/SelmerioMessgeBox", () =>
+        // The message box that JinRongExperienceManager.Message_show loads through SelmerioUI, by its bare name: the
+        // loading scene's clear has set SelmerioUI's orientation to AutoRotation before scene 3 opens.
+        Engine.RegisterPrefab("SelmerioMessgeBox", () =>
         {
             GameObject box = N(null, "SelmerioMessgeBox", typeof(CanvasGroup), typeof(SelmerioMessgeBox));
             N(box, "Background", typeof(Image));
@@ -156,11 +174,8 @@ public static partial class ExperienceSceneBuilder
         Btn(o, "Panel3/passPanel/passBtn");
         Btn(o, "Panel3/nopassPanel/nopassBtn");
 
-        GameObject anims = W(null, "ScenarioOneAnimators", 0, true);
-        one.Animators0 = Anim(anims, "Animators0");
-        one.Animators1 = Anim(anims, "Animators1");
-        one.Animators2 = Anim(anims, "Animators2");
-        one.Animators3 = Anim(anims, "Animators3");
+        GameObject[] anims = Anims("ScenarioOneAnimators");
+        one.Animators0 = anims[0]; one.Animators1 = anims[1]; one.Animators2 = anims[2]; one.Animators3 = anims[3];
         return one;
     }
 
@@ -171,16 +186,9 @@ public static partial class ExperienceSceneBuilder
         GameObject o = two.gameObject;
         Btn(o, "Panel1/CloseBtn");
         Btn(o, "Panel2/GooutBtn");
-        for (int k = 1; k <= 2; k++)
-        {
-            N(o, "TelltalkPanel/Tellpanel" + k + "/ImageMask/TouImage", typeof(RawImage));
-            Txt(o, "TelltalkPanel/Tellpanel" + k + "/tellText");
-        }
-        GameObject anims = W(null, "ScenarioTwoAnimators", 0, true);
-        two.Animators0 = Anim(anims, "Animators0");
-        two.Animators1 = Anim(anims, "Animators1");
-        two.Animators2 = Anim(anims, "Animators2");
-        two.Animators3 = Anim(anims, "Animators3");
+        Dialogue(o, "tellText");
+        GameObject[] anims = Anims("ScenarioTwoAnimators");
+        two.Animators0 = anims[0]; two.Animators1 = anims[1]; two.Animators2 = anims[2]; two.Animators3 = anims[3];
         return two;
     }
 }

@@ -59,12 +59,7 @@ public static partial class ExperienceSceneBuilder
         GameObject o = four.gameObject;
         N(o, "Panel0Text");
         Btn(o, "Panel1/depositBtn");
-        for (int k = 1; k <= 2; k++)
-        {
-            N(o, "TelltalkPanel/Tellpanel" + k + "/ImageMask/TouImage", typeof(RawImage));
-            Txt(o, "TelltalkPanel/Tellpanel" + k + "/Text");
-            Txt(o, "TelltalkPanel/Tellpanel" + k + "/tellText");
-        }
+        Dialogue(o, "Text", "tellText");
 
         GameObject deposits = N(o, "Panel2/datawritePanel");
         for (int i = 0; i < Deposits.Length; i++)

@@ -408,7 +408,10 @@ public class JinRongStartUIManager : MonoBehaviour
     {
         // Passing clears the attempt count.
         jinRongServiceManager._questions.testtime = 0;
+        // 通过时的答对题数留给总结页，如同得分
+        int passedtruetopicnum = Planrecord.truetopicnum;
         testDestory();
+        Planrecord.truetopicnum = passedtruetopicnum;
         _qualifiedPanel.SetActive(false);
         _TheoreticalktestPanel.SetActive(false);
         _experiencescenePanel.SetActive(true);

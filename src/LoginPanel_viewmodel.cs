@@ -20,11 +20,6 @@ public class LoginPanel_viewmodel : MonoBehaviour {
 	/// 登录：成功后保存账号、密码和学生信息，进入学习模块
 	/// </summary>
 	public void onLogin(){
-		if (string.IsNullOrEmpty(Login_account.Value) || string.IsNullOrEmpty(Login_password.Value))
-		{
-			Login_error.Value = new LoginError(Color.red, "请输入账号和密码", 3);
-			return;
-		}
 		string account = Login_account.Value;
 		string password = Login_password.Value;
 		StartCoroutine(GetComponent<LoginPanel_view>().jinRongServiceManager.Login_Post(account, password, (error, user) =>

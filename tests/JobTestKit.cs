@@ -5,7 +5,9 @@ using System.Linq;
 using System.Reflection;
 using Selmerio.ui;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -76,5 +78,27 @@ public static class JobTestKit
     public static void TeacherLogin()
     {
         Do("type account_InputField teacher", "type password_InputField 123456", "click Loginbtn");
+    }
+
+    const string Quiz = "question(Clone)[{0}]/questionToggleGroup/Toggleprefab(Clone)[{1}]";
+
+    public static JinRongServiceManager Service { get { return Get<JinRongServiceManager>("SeverManager"); } }
+
+    // Clicks question i's right choice (or a wrong one) of the drawn quiz.
+    public static void Answer(int i, bool right)
+    {
+        Question q = Service._questions;
+        int k = q.QuestionInfoList[q.mNumberList[i]].questionAnswer[0] - 'A';
+        Do(string.Format("click " + Quiz, i, right ? k : k == 0 ? 1 : 0));
+    }
+
+    public static void ToQuiz() { Do("wait 1.5", "click FristBtn", "click TestBtn"); }
+    public static void PassQuiz() { ToQuiz(); for (int i = 0; i < 10; i++) Answer(i, true); Do("click questionStart/Button", "click nextbtn"); }
+
+    // Clicks "begin simulation" and runs frames until the experience scene is open, its loading still under way.
+    public static void BeginSimulation()
+    {
+        Get<Button>("BeginsimulateBtn").OnPointerClick(new PointerEventData(EventSystem.current));
+        for (int i = 0; i < 5 && Scene != "JinRongExperience"; i++) Engine.Frame();
     }
 }

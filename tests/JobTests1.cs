@@ -6,23 +6,9 @@ using UnityEngine.UI;
 using Xunit;
 using static JobTestKit;
 
-// J1-J8 (../shared/JOBS.md) played as a user plays them through the host's commands, then the rules they rest on.
+// J1, J2 and J4-J8 (../shared/JOBS.md) played as a user plays them through the host's commands, then the rules they rest on.
 public class JobTests1
 {
-    const string Quiz = "question(Clone)[{0}]/questionToggleGroup/Toggleprefab(Clone)[{1}]";
-
-    static JinRongServiceManager Service { get { return Get<JinRongServiceManager>("SeverManager"); } }
-
-    // Clicks question i's right choice (or a wrong one) of the drawn quiz.
-    static void Answer(int i, bool right)
-    {
-        Question q = Service._questions;
-        int k = q.QuestionInfoList[q.mNumberList[i]].questionAnswer[0] - 'A';
-        Do(string.Format("click " + Quiz, i, right ? k : k == 0 ? 1 : 0));
-    }
-
-    static void ToQuiz() { Do("wait 1.5", "click FristBtn", "click TestBtn"); }
-    static void PassQuiz() { ToQuiz(); for (int i = 0; i < 10; i++) Answer(i, true); Do("click questionStart/Button", "click nextbtn"); }
     static int[] Markers() { return Enumerable.Range(1, 14).Where(i => Find("step" + i + "/marker").activeSelf).ToArray(); }
 
     [Fact]
@@ -56,24 +42,6 @@ public class JobTests1
         Do("click questionStart/Button");
         Assert.Contains("specialistbtn [button]", Show("disqualificationPanel"));
         Assert.Empty(Posts());
-    }
-
-    [Fact]
-    public void J3_PlatformEntry()
-    {
-        Start("http://127.0.0.1/jinrong/index.html?id=42");
-        Assert.Equal("JinRongStart", Scene);
-        Assert.Equal("42", Planrecord.ilabID);
-        Assert.Equal(2, Planrecord.specialistChoose);
-        ToQuiz();
-        Do("click questionStart/Button");
-        Assert.True(Active("disqualificationPanel/specialistbtn"));
-        Do("click disqualificationPanel/specialistbtn");
-        Assert.True(Active("BeginsimulateBtn"));
-        JinRongServiceManager s = Service;
-        s.StartCoroutine(s.Scoreset()); // as scenario five's exit does
-        Engine.RunUntilIdle();
-        Assert.Equal("42 2", Posts("score").Select(f => f["id"] + " " + f["mode"]).Single());
     }
 
     [Fact]
@@ -153,8 +121,7 @@ public class JobTests1
         Start();
         TeacherLogin();
         PassQuiz();
-        Get<Button>("BeginsimulateBtn").OnPointerClick(new PointerEventData(EventSystem.current));
-        for (int i = 0; i < 5 && Scene != "JinRongExperience"; i++) Engine.Frame();
+        BeginSimulation();
         Assert.True(Active("SelmerioMessgeBox"));
         Assert.Contains("正在加载模型", Show("SelmerioMessgeBox"));
         Engine.RunUntilIdle();
@@ -166,7 +133,7 @@ public class JobTests1
     }
 
     // Rules: each question scores once (right, wrong, right gives 10, 0, 10); 80 passes; the third failure hides
-    // retry; restudy brings it back, returns to page 1 and steps the counter back.
+    // retry; restudy brings it back, returns to page 1 and steps the counter back; a pass keeps its right answers.
     [Fact]
     public void Quiz_ScoringAndThreeAttempts()
     {
@@ -198,7 +165,9 @@ public class JobTests1
         Answer(8, false);
         Do("click questionStart/Button");
         Assert.Contains("scoresText \"80\"", Show("qualifiedPanel"));
-        Assert.Equal(new[] { "1", "2", "1", "2" }, Posts("gamespeed").Select(f => f["plan"]));
+        Do("click nextbtn");
+        Assert.Equal(8, Planrecord.truetopicnum); // the right answers that the summary reads
+        Assert.Equal(new[] { "1", "2", "1", "2", "3" }, Posts("gamespeed").Select(f => f["plan"]));
     }
 
     // Rules: the plan bar marks items 1..Allplannum and tints the last; a saved step reopens its panel.

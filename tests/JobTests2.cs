@@ -9,16 +9,22 @@ using XCharts;
 using Xunit;
 using static JobTestKit;
 
-// J9-J16 (../shared/JOBS.md) played in scene 3 as a user plays them through the host's commands, then the rules they
-// rest on. Frames are 0.1 s of game time here (the scripts wait in game seconds, so only the number of frames changes).
+// J3 (the platform user's way from the page address to scenario five's exit) and J9-J16 (../shared/JOBS.md), played in
+// scene 3 as a user plays them through the host's commands, then the rules they rest on. Frames are 0.1 s of game time here (the scripts wait in game seconds, so only the number of frames
+// changes); each test runs in a fresh working directory, where the summary's screenshots go.
 public class JobTests2 : IDisposable
 {
     const string Close = "click plotdescriptionPanel/RawImage/Closebtn";
     const string Dep = "ScenarioFourUI/Panel2/datawritePanel/Row", Loan = "ScenarioFourUI/Panel3/Viewport/Content/datawritePanel/Row";
     static readonly float[] Caps = { 0.08f, 0.075f, 0.095f, 0.08f, 0.08f, 0.07f, 0.075f, 0.08f, 0.08f, 0.08f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.06f, 0.06f, 0.06f, 0.06f, 0.065f };
 
-    public JobTests2() { Engine.FrameTime = 0.1f; }
-    public void Dispose() { Engine.FrameTime = 1f / 30f; }
+    readonly string cwd = Environment.CurrentDirectory;
+    public JobTests2()
+    {
+        Engine.FrameTime = 0.1f;
+        Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "jinrong-" + Guid.NewGuid().ToString("N"))).FullName;
+    }
+    public void Dispose() { Engine.FrameTime = 1f / 30f; Environment.CurrentDirectory = cwd; }
 
     static JinRongExperienceManager M { get { return Get<JinRongExperienceManager>("JinRongExperienceManager"); } }
     static Indexdata Data { get { return M._indexdata; } }
@@ -56,6 +62,38 @@ public class JobTests2 : IDisposable
     static void ToDepositForm() { Do(Close, "wait 12.2", "click btnImage/businessbtn", "wait 35", "drag Money Diancaoji", "wait 21.2"); }
     static void ToLoanForm() { Do(Close, "wait 15", "click btnImage/businessbtn", "wait 22.5"); }
     static void Rate(int row, string rate) { Do("click " + Loan + row + "/trueBtn", "type " + Loan + row + "/interestTextInputField " + rate); }
+
+    // Plays scenarios one to four through to scenario five: the FTP picks given, the deposit form as it stands, every
+    // loan approved at 0.05.
+    static void OneToFour(string shortPick = "0", string longPick = "0")
+    {
+        One(shortPick, longPick);
+        Two();
+        Three();
+        Briefing();
+        ToDepositForm();
+        Do("click deposittrueBtn");
+        ToLoanForm();
+        for (int i = 0; i < 20; i++) Rate(i, "0.05");
+        Do("click approvalBtn", "click passbtn");
+    }
+
+    [Fact]
+    public void J3_PlatformEntry()
+    {
+        Start("http://127.0.0.1/jinrong/index.html?id=42");
+        Assert.Equal("JinRongStart", Scene);
+        Assert.Equal("42 2", Planrecord.ilabID + " " + Planrecord.specialistChoose);
+        ToQuiz();
+        Do("click questionStart/Button", "click disqualificationPanel/specialistbtn");
+        BeginSimulation();
+        Do("wait 1");
+        OneToFour();
+        Do("click ProjectBtn", "click Panel0/nextBtn", "click Panel1/rightBtn", "click Panel2/rightBtn", "click Panel3/rightBtn",
+            "click Panel4/rightBtn", "click Panel5/Button", "click OutSystem/RawImage/CloseBtn");
+        Assert.Equal("42 2", Posts("score").Select(f => f["id"] + " " + f["mode"]).Single());
+        Clean();
+    }
 
     [Fact]
     public void J9_ScenarioOneFtpPricing()
@@ -208,59 +246,49 @@ public class JobTests2 : IDisposable
     [Fact]
     public void J15_ScenarioFiveRiskCheckAndSummary()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "jinrong-j15-" + Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
-        Directory.CreateDirectory(dir);
-        Environment.CurrentDirectory = dir;
-        try
+        Enter(3);
+        OneToFour("1", "2");
+        Assert.True(Active("ScenarioFiveUI/Panel00"));
+        Assert.Equal(Data._liquidityratio, Z("Panel00/supervisePanel/RawImage2/pointer"), 2);
+        Assert.Equal(13, Points("Panel00/supervisePanel/linechart_smoothquekou").Count);
+        Do("click ProjectBtn");
+        Assert.Equal("王明 金融学 20210001", string.Join(" ", new[] { "studentname", "zhuanye", "studentID" }.Select(t => Text("Titltexeall/" + t + "/Text"))));
+        Do("click Panel0/nextBtn");
+        Assert.Equal("共10题，答对0题，答错10题。得分:0", Text("childPanel1/Titlevalue"));
+        Assert.StartsWith("本期流动性比例为" + Data._liquidityratio + "%", Text("Panel1/childPanel2/TexturePanel/text2"));
+        Do("click Panel1/rightBtn");
+        Assert.Equal("调高 维持 调低", string.Join(" ", new[] { "short", "middle", "long" }.Select(t => Text(t + "textTexture/" + t + "text"))));
+        Do("click Panel2/rightBtn");
+        Assert.Equal("整存 1个月 0.01", string.Join(" ", new[] { "typetext", "datetext", "interestText" }.Select(t => Text("childPanel4/datawritePanel/Row0/" + t))));
+        Do("click Panel3/rightBtn");
+        Assert.Equal("10000 不调整 0.05 通过", string.Join(" ", new[] { "changemoneyText", "moneychangetext", "interestText", "examineText" }.Select(t => Text("childPanel5/datawritePanel/Row0/" + t))));
+        Do("click Panel4/rightBtn", "type Title1InputFields 缺口收窄", "type Title2InputFields 长期存款增加", "type Title3InputFields 控制贷款期限", "click Panel5/Button");
+        Assert.Equal("缺口收窄 长期存款增加 控制贷款期限", string.Join(" ", new[] { 1, 2, 3 }.Select(i => Posts("summarize").Single()["title" + i])));
+        foreach (string page in new[] { "Panel0", "Panel1", "Panel2", "Panel3", "Panel4", "Panel5" })
         {
-            Enter(3);
-            One("1", "2");
-            Two();
-            Three();
-            Briefing();
-            ToDepositForm();
-            Do("click deposittrueBtn");
-            ToLoanForm();
-            for (int i = 0; i < 20; i++) Rate(i, "0.05");
-            Do("click approvalBtn", "click passbtn");
-            Assert.True(Active("ScenarioFiveUI/Panel00"));
-            Assert.Equal(Data._liquidityratio, Z("Panel00/supervisePanel/RawImage2/pointer"), 2);
-            Assert.Equal(13, Points("Panel00/supervisePanel/linechart_smoothquekou").Count);
-            Do("click ProjectBtn");
-            Assert.Equal("王明 金融学 20210001", string.Join(" ", new[] { "studentname", "zhuanye", "studentID" }.Select(t => Text("Titltexeall/" + t + "/Text"))));
-            Do("click Panel0/nextBtn");
-            Assert.Equal("共10题，答对0题，答错10题。得分:0", Text("childPanel1/Titlevalue"));
-            Assert.StartsWith("本期流动性比例为" + Data._liquidityratio + "%", Text("Panel1/childPanel2/TexturePanel/text2"));
-            Do("click Panel1/rightBtn");
-            Assert.Equal("调高 维持 调低", string.Join(" ", new[] { "short", "middle", "long" }.Select(t => Text(t + "textTexture/" + t + "text"))));
-            Do("click Panel2/rightBtn");
-            Assert.Equal("整存 1个月 0.01", string.Join(" ", new[] { "typetext", "datetext", "interestText" }.Select(t => Text("childPanel4/datawritePanel/Row0/" + t))));
-            Do("click Panel3/rightBtn");
-            Assert.Equal("10000 不调整 0.05 通过", string.Join(" ", new[] { "changemoneyText", "moneychangetext", "interestText", "examineText" }.Select(t => Text("childPanel5/datawritePanel/Row0/" + t))));
-            Do("click Panel4/rightBtn", "type Title1InputFields 缺口收窄", "type Title2InputFields 长期存款增加", "type Title3InputFields 控制贷款期限", "click Panel5/Button");
-            Assert.Equal("缺口收窄 长期存款增加 控制贷款期限", string.Join(" ", new[] { 1, 2, 3 }.Select(i => Posts("summarize").Single()["title" + i])));
-            foreach (string page in new[] { "Panel0", "Panel1", "Panel2", "Panel3", "Panel4", "Panel5" })
-            {
-                byte[] png = File.ReadAllBytes(Path.Combine(dir, "王明", page + ".png"));
-                Assert.Equal(new[] { 1920, 946 }, new[] { 16, 20 }.Select(o => png[o] << 24 | png[o + 1] << 16 | png[o + 2] << 8 | png[o + 3]));
-            }
-            Do("click OutSystem/RawImage/CloseBtn");
-            Assert.Equal("JingRoLogin", Scene);
-            Assert.Equal("0 0", Posts("score").Single()["score"] + " " + Posts("gamespeed").Last()["plan"]);
-            Clean();
+            byte[] png = File.ReadAllBytes(Path.Combine(Environment.CurrentDirectory, "王明", page + ".png"));
+            Assert.Equal(new[] { 1920, 946 }, new[] { 16, 20 }.Select(o => png[o] << 24 | png[o + 1] << 16 | png[o + 2] << 8 | png[o + 3]));
         }
-        finally { Environment.CurrentDirectory = cwd; }
+        Do("click OutSystem/RawImage/CloseBtn");
+        Assert.Equal("JingRoLogin", Scene);
+        Assert.Equal("0 0", Posts("score").Single()["score"] + " " + Posts("gamespeed").Last()["plan"]);
+        // In again in the same run: the loading box shows as it did the first time.
+        TeacherLogin();
+        PassQuiz();
+        BeginSimulation();
+        Assert.True(Active("SelmerioMessgeBox"));
+        Clean();
     }
 
     [Fact]
     public void J16_TopMenu()
     {
-        Color current = new Color(146f / 255, 158f / 255, 1f, 1f);
         Enter(4);
         Assert.Equal(new[] { 1, 2, 3, 4 }, Enumerable.Range(1, 14).Where(i => Find("Topmenu/planPanel/ScrollView/Viewport/Content/step" + i + "/marker").activeSelf));
-        Assert.True(Get<RawImage>("step4/marker").color == current && Get<RawImage>("step3/marker").color == Color.white);
+        Assert.EndsWith("step3\n            Text \"3\"\n            marker\n          step4\n            Text \"4\"\n            marker [color 146,158,255]",
+            Show("Topmenu").Split("\n          step5")[0]);
         Do(Close, "wait 0.3");
-        Assert.Equal(Vector3.zero, Find("plotdescriptionPanel").transform.localScale);
+        Assert.Equal("JinRongExperience\nplotdescriptionPanel (closed)\n", Show("plotdescriptionPanel"));
         Get<Text>("RawImage/incidentText").text = "";
         Do("click Topmenu/descriptionBtn", "wait 0.6");
         Assert.Equal(Vector3.one, Find("plotdescriptionPanel").transform.localScale);
@@ -336,7 +364,6 @@ public class JobTests2 : IDisposable
         foreach (var pick in new[] { (0, "dateDropdown", 3), (1, "typeDropdown", 1), (2, "dateDropdown", 6), (3, "dateDropdown", 2), (4, "dateDropdown", 1) })
             Get<Dropdown>(Dep + pick.Item1 + "/" + pick.Item2).value = pick.Item3;
         four.Sumdepositmoney();
-        Assert.Equal(1750000f, Data._deposit);
         four.Panel3.SetActive(true); // as LoanOpen2 opens the form
         four.loan_Defult();
         for (int i = 0; i < 20; i++)

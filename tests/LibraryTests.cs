@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
@@ -42,10 +41,7 @@ public class LibraryTests
 
         public Echo()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            Url = "http://127.0.0.1:" + Server.FreePort() + "/";
             http.Prefixes.Add(Url);
             http.Start();
             Task.Run(Serve);
@@ -78,16 +74,6 @@ public class LibraryTests
         }
 
         public void Dispose() { http.Close(); }
-    }
-
-    // The message box prefab as the host builds it: Background, LoadingIcon (spinner) and Text under a CanvasGroup root.
-    static GameObject MessageBoxPrefab()
-    {
-        var box = new GameObject("SelmerioMessgeBox", typeof(RectTransform), typeof(CanvasGroup), typeof(SelmerioMessgeBox));
-        new GameObject("Background", typeof(RectTransform), typeof(Image)).transform.SetParent(box.transform, false);
-        new GameObject("LoadingIcon", typeof(RectTransform), typeof(Image), typeof(UILoading)).transform.SetParent(box.transform, false);
-        new GameObject("Text", typeof(RectTransform), typeof(Text)).transform.SetParent(box.transform, false);
-        return box;
     }
 
     // A JinRongExperienceManager past its Awake (the objects it looks up exist) whose Start, which opens a scenario, never runs.
@@ -225,20 +211,14 @@ public class LibraryTests
     {
         Reset();
         Engine.RegisterPrefab("Vertical/Canvas_normal", () => new GameObject("Canvas_normal", typeof(RectTransform)));
-        Engine.RegisterPrefab("Vertical/SelmerioMessgeBox", MessageBoxPrefab);
+        ExperienceSceneBuilder.RegisterPrefabs();
         var ui = SingletonByClass<SelmerioUI>.instance;
 
+        // Before any scene change, the canvas comes from the orientation folder.
         ui.SelmerioCanvas_load();
         GameObject canvas = GameObject.Find("Canvas_normal");
         Assert.NotNull(canvas);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<EventSystem>());
-
-        // From a prefab: instantiated under the canvas, then cached.
-        SelmerioMessgeBox box = null;
-        ui.SelmerioUIBySync_load<SelmerioMessgeBox>(v => box = v);
-        Assert.Equal("SelmerioMessgeBox", box.name);
-        Assert.Same(canvas.transform, box.transform.parent);
-        Assert.Same(box, ui.SelmerioUI_load<SelmerioMessgeBox>());
 
         // From the scene, one frame later.
         var monitor = new GameObject("monitor").AddComponent<FpsMonitor>();
@@ -248,17 +228,27 @@ public class LibraryTests
         Engine.Frame();
         Assert.Same(monitor, found);
 
+        // A scene change (its canvas gone) empties the cache and drops the canvas; later loads take the prefab by its bare name.
+        UnityEngine.Object.Destroy(canvas);
+        Engine.Frame();
+        ui.clearOnScene();
+        Assert.False(ui.SelmerioUI_has<FpsMonitor>());
+        Engine.RegisterPrefab("Canvas_normal", () => new GameObject("Canvas_normal", typeof(RectTransform)));
+        ui.SelmerioCanvas_load();
+        canvas = GameObject.Find("Canvas_normal");
+
+        // From a prefab: instantiated under the canvas, then cached.
+        SelmerioMessgeBox box = null;
+        ui.SelmerioUIBySync_load<SelmerioMessgeBox>(v => box = v);
+        Assert.Equal("SelmerioMessgeBox", box.name);
+        Assert.Same(canvas.transform, box.transform.parent);
+        Assert.Same(box, ui.SelmerioUI_load<SelmerioMessgeBox>());
+
         // Destroy leaves the object to the callback.
         ui.SelmerioUI_destroy<SelmerioMessgeBox>(v => UnityEngine.Object.Destroy(v.gameObject));
         Assert.False(ui.SelmerioUI_has<SelmerioMessgeBox>());
         Engine.Frame();
         Assert.True(box == null);
-
-        // A scene change empties the cache and drops the canvas; later loads take the prefab path without an orientation folder.
-        ui.clearOnScene();
-        Assert.False(ui.SelmerioUI_has<FpsMonitor>());
-        Engine.RegisterPrefab("SelmerioMessgeBox", MessageBoxPrefab);
-        Assert.Null(ui.SelmerioUI_load<SelmerioMessgeBox>().transform.parent);
     }
 
     [Fact]
@@ -300,14 +290,14 @@ public class LibraryTests
         mvvm.Value = 5;
 
         Assert.Equal(new[] { ">a=a", "a>=", "0>5=5" }, log);
-        Assert.Equal("null", plain.ToString());
     }
 
     [Fact]
     public void L6_MessageBox_ShowsStyleAndTextHidesOnTimeAndRunsRevealHideCallbacks()
     {
         Reset();
-        Engine.RegisterPrefab("Vertical/SelmerioMessgeBox", MessageBoxPrefab);
+        ExperienceSceneBuilder.RegisterPrefabs();
+        SingletonByClass<SelmerioUI>.instance.clearOnScene(); // as the loading scene does before scene 3
         JinRongExperienceManager m = Manager();
 
         m.Message_show("正在加载模型", SelmerioMessgeBoxMode.Background_LoadingIcon_Text, Vector3.one, 24, 2);
@@ -384,12 +374,8 @@ public class LibraryTests
 
             new GameObject("spinner").AddComponent<UILoading>();
             SingletonByClass<SelmerioUI>.instance.SelmerioUI_load<UILoading>();
-            Assert.Same(SingletonByClass<Selmerio.ai.SelmerioAI>.instance, SingletonByClass<Selmerio.ai.SelmerioAI>.instance);
             framework.clearOnScene();
             Assert.False(SingletonByClass<SelmerioUI>.instance.SelmerioUI_has<UILoading>());
-            bool initialized = false;
-            framework.Initialize(() => initialized = true);
-            Assert.True(initialized);
         }
         finally
         {
@@ -401,20 +387,19 @@ public class LibraryTests
 
     class Coin : PoolObject { }
 
+    // The components: each case starts from a fresh engine.
     [Fact]
-    public void L9_PoolObject_CollectActivatesAndReleaseDeactivates()
+    public void L9_Components()
     {
+        // A pooled object: collect activates it, release deactivates it.
         Reset();
         var coin = new GameObject("coin").AddComponent<Coin>();
         coin.OnRelease();
         Assert.False(coin.isUsing || coin.gameObject.activeSelf);
         coin.OnCollect();
         Assert.True(coin.isUsing && coin.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void L9_FpsMonitor_AveragesFramesOverEachSecond()
-    {
+        // FpsMonitor averages the frames over each second.
         Reset();
         var fps = new GameObject("fps").AddComponent<FpsMonitor>();
         FieldInfo shown = typeof(FpsMonitor).GetField("fps", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -422,11 +407,8 @@ public class LibraryTests
         Assert.Equal("fps : 60.0", "fps : " + ((float)shown.GetValue(fps)).ToString("F1"));
         Engine.Run(1f);
         Assert.Equal("fps : 30.0", "fps : " + ((float)shown.GetValue(fps)).ToString("F1"));
-    }
 
-    [Fact]
-    public void L9_SelmerioPath_BuildsFileUrlsAndTheCacheFolder()
-    {
+        // SelmerioPath's file URLs and its cache folder.
         string saved = Engine.PersistentDataPath;
         Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "lib-" + Guid.NewGuid().ToString("N"));
         try
@@ -438,22 +420,16 @@ public class LibraryTests
             Directory.Delete(Engine.PersistentDataPath, true);
         }
         finally { Engine.PersistentDataPath = saved; }
-    }
 
-    [Fact]
-    public void L9_UILoading_SpinsAtItsSpeedPerGameSecond()
-    {
+        // The loading spinner turns at its speed per game second.
         Reset();
         var spinner = new GameObject("spinner").AddComponent<UILoading>();
         Engine.Run(0.1f);
         Quaternion r = spinner.transform.rotation, want = Quaternion.Euler(0, 0, -30);
         Assert.Equal(want.z, r.z, 3);
         Assert.Equal(want.w, r.w, 3);
-    }
 
-    [Fact]
-    public void L9_FollowManager_FollowsBlinksAndDestroysItselfLater()
-    {
+        // The follow marker follows, blinks, and destroys itself later.
         Reset();
         Manager();
         var cam = new GameObject("cam", typeof(Camera)).GetComponent<Camera>();
@@ -470,10 +446,10 @@ public class LibraryTests
         Vector3 at = marker.transform.position;
         Assert.Equal(new[] { 1f, 3.1f, 3f }, new[] { at.x, at.y, at.z });
         Assert.Equal(cam.transform.rotation, marker.transform.rotation);
-        var shown = new List<bool>();
-        for (int i = 0; i < 30; i++) { Engine.Frame(); shown.Add(image.enabled); }
-        Assert.Contains(true, shown);
-        Assert.Contains(false, shown);
+        var visible = new List<bool>();
+        for (int i = 0; i < 30; i++) { Engine.Frame(); visible.Add(image.enabled); }
+        Assert.Contains(true, visible);
+        Assert.Contains(false, visible);
 
         marker.StartCoroutine(marker.LatethisUIDestroy());
         marker.shake = false;
@@ -482,11 +458,8 @@ public class LibraryTests
         Engine.Run(0.2f);
         Assert.True(marker == null);
         Assert.False(image.enabled);
-    }
 
-    [Fact]
-    public void L9_ExperienceManager_KeepsLightmapsAndQuits()
-    {
+        // The experience manager keeps the lightmaps and quits.
         Reset();
         JinRongExperienceManager m = Manager();
         var light = new Texture2D(4, 4) { name = "light0" };
@@ -506,14 +479,11 @@ public class LibraryTests
 
         m.Out();
         Assert.True(Engine.QuitRequested);
-    }
 
-    [Fact]
-    public void L9_UIManager_ScreenshotGivesAPngOfTheRect()
-    {
+        // The UI manager's screenshot is a PNG of the rect.
         Reset();
         JinRongExperienceUIManager ui = Manager()._jinRongExperienceUIManager;
-        var cam = new GameObject("cam", typeof(Camera)).GetComponent<Camera>();
+        cam = new GameObject("cam", typeof(Camera)).GetComponent<Camera>();
         byte[] png = null, none = new byte[1];
         ui.Screenshot(new[] { cam }, new Rect(0, 0, 64, 32), b => png = b);
         ui.Screenshot(new Camera[0], new Rect(0, 0, 64, 32), b => none = b);

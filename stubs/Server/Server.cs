@@ -64,10 +64,7 @@ public class Server
     /// </summary>
     public static Server StartForGame(string streamingAssets)
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
         Server server = Start("http://127.0.0.1:" + port + "/");
         server.StreamingAssetsPath = Path.Combine(Path.GetTempPath(), "JinRongStreamingAssets-" + port);
         foreach (string file in Directory.GetFiles(streamingAssets, "*", SearchOption.AllDirectories))
@@ -80,11 +77,14 @@ public class Server
         return server;
     }
 
-    /// <summary>Stops listening and removes StartForGame's copy.</summary>
-    public void Stop()
+    /// <summary>A 127.0.0.1 port that nothing listens on now.</summary>
+    public static int FreePort()
     {
-        listener.Close();
-        if (StreamingAssetsPath != null && Directory.Exists(StreamingAssetsPath)) Directory.Delete(StreamingAssetsPath, true);
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     void Loop()

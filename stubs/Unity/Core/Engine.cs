@@ -25,7 +25,7 @@ namespace UnityEngine
 
         internal static double time;
         internal static int frameCount;
-        internal static bool building, makingAsset, mouseWasDown, mouseDownEdge, mouseUpEdge;
+        internal static bool building, makingAsset;
         internal static long nextOrder;
         internal static List<GameObject> sceneRoots = new List<GameObject>(), ddolRoots = new List<GameObject>();
         internal static List<Object> toDestroy = new List<Object>();
@@ -57,7 +57,7 @@ namespace UnityEngine
             DG.Tweening.DOTween.KillAll();
             time = 0; frameCount = 0; activeScene = -1;
             building = makingAsset = false;
-            MousePosition = Vector3.zero; MouseDown = mouseWasDown = mouseDownEdge = mouseUpEdge = false;
+            MousePosition = Vector3.zero; MouseDown = false;
             QuitRequested = false; AbsoluteURL = "";
             PlayerPrefs.loaded = null;
             Screen.SetResolution(1920, 946, false);
@@ -90,9 +90,6 @@ namespace UnityEngine
         {
             frameCount++;
             time += FrameTime;
-            mouseDownEdge = MouseDown && !mouseWasDown;
-            mouseUpEdge = !MouseDown && mouseWasDown;
-            mouseWasDown = MouseDown;
 
             if (pendingLoads.Count > 0) LoadPending();
             foreach (MonoBehaviour mb in Behaviours()) if (mb.awoken && !mb.started && Live(mb)) CallStart(mb);

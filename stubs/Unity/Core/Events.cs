@@ -14,8 +14,6 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> listeners = new List<Delegate>();
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
-        protected void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         // Instantiate's copy: a listener calling a method on a copied object is pointed at the copy (as Inspector wiring is).
         internal UnityEventBase CloneEvent(Dictionary<Object, Object> map)
         {
@@ -30,7 +28,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
     }
 
@@ -38,7 +35,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToList()) a(arg0); }
     }
 }
@@ -78,9 +74,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal int index;
-        public int buildIndex { get { return index; } }
         public string name { get { return index >= 0 && index < Engine.scenes.Count ? Engine.scenes[index].Key : ""; } }
-        public GameObject[] GetRootGameObjects() { return index == Engine.activeScene ? Engine.sceneRoots.Where(g => !g.destroyed).ToArray() : new GameObject[0]; }
     }
 
 

@@ -18,7 +18,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void LogException(Exception e) { Engine.Log(e.ToString()); }
     }
@@ -95,8 +94,6 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition { get { return Engine.MousePosition; } }
         public static bool GetMouseButton(int button) { return button == 0 && Engine.MouseDown; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouseDownEdge; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.mouseUpEdge; }
     }
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }

@@ -19,7 +19,7 @@ namespace MEC
         static int nextId;
         static Func<bool> replacement;
 
-        public static float LocalTime { get { return (float)Engine.time; } }
+        static float LocalTime { get { return (float)Engine.time; } }
         public static float WaitForOneFrame { get { return float.NegativeInfinity; } }
         public static float WaitForSeconds(float waitTime) { return LocalTime + waitTime; }
         public static float WaitUntilDone(AsyncOperation operation)

@@ -28,12 +28,7 @@ namespace UnityEngine.Networking
         public virtual void Dispose() { }
     }
 
-    public class DownloadHandlerScript : DownloadHandler
-    {
-        internal readonly byte[] preallocated;
-        public DownloadHandlerScript() { }
-        public DownloadHandlerScript(byte[] preallocatedBuffer) { preallocated = preallocatedBuffer; }
-    }
+    public class DownloadHandlerScript : DownloadHandler { }
 
     public class DownloadHandlerBuffer : DownloadHandler
     {
@@ -168,12 +163,8 @@ namespace UnityEngine.Networking
         public byte[] sectionData { get; }
         public string fileName { get { return null; } }
         public string contentType { get; }
-        public MultipartFormDataSection(string sectionName, byte[] data, string contentType)
-        { this.sectionName = sectionName; sectionData = data; this.contentType = contentType; }
-        public MultipartFormDataSection(string sectionName, byte[] data) : this(sectionName, data, null) { }
         public MultipartFormDataSection(string sectionName, string data)
-            : this(sectionName, Encoding.UTF8.GetBytes(data), "text/plain; encoding=utf-8") { }
-        public MultipartFormDataSection(string data) : this(null, data) { }
+        { this.sectionName = sectionName; sectionData = Encoding.UTF8.GetBytes(data); contentType = "text/plain; encoding=utf-8"; }
     }
 
     public class MultipartFormFileSection : IMultipartFormSection

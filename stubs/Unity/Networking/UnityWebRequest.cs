@@ -67,9 +67,6 @@ namespace UnityEngine.Networking
             }
         }
         public float downloadProgress { get { return isDone ? 1f : length > 0 ? (float)Interlocked.Read(ref got) / length : 0f; } }
-        public float uploadProgress { get { return op != null && (responseCode != 0 || isDone) ? 1f : 0f; } }
-        public ulong downloadedBytes { get { return (ulong)Interlocked.Read(ref got); } }
-        public void SetRequestHeader(string name, string value) { headers[name] = value; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -144,15 +141,7 @@ namespace UnityEngine.Networking
                 try
                 {
                     if (length >= 0) h.ReceiveContentLength((int)length);
-                    byte[] pre = (h as DownloadHandlerScript)?.preallocated;
-                    int step = pre != null && pre.Length > 0 ? pre.Length : Math.Max(body.Length, 1);
-                    for (int i = 0; i < body.Length; i += step)
-                    {
-                        int n = Math.Min(step, body.Length - i);
-                        byte[] chunk = pre ?? new byte[n];
-                        Buffer.BlockCopy(body, i, chunk, 0, n);
-                        if (!h.ReceiveData(chunk, n)) break;
-                    }
+                    if (body.Length > 0) h.ReceiveData(body, body.Length);
                     h.CompleteContent();
                 }
                 catch (Exception e) { h.failure = e.Message; }
@@ -197,7 +186,7 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
             UnityWebRequest r = Post(uri, formData.data, null);
-            foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
+            foreach (var h in formData.headers) r.headers[h.Key] = h.Value;
             return r;
         }
         public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
