@@ -10,8 +10,9 @@ using Xunit;
 using static JobTestKit;
 
 // J3 (the platform user's way from the page address to scenario five's exit) and J9-J16 (../shared/JOBS.md), played in
-// scene 3 as a user plays them through the host's commands, then the rules they rest on. Frames are 0.1 s of game time here (the scripts wait in game seconds, so only the number of frames
-// changes); each test runs in a fresh working directory, where the summary's screenshots go.
+// scene 3 as a user plays them through the host's commands, then the rules they rest on. Frames are 0.1 s of game time
+// here (the scripts wait in game seconds, so only the number of frames changes); each test runs in a fresh working
+// directory, where the summary's screenshots go.
 public class JobTests2 : IDisposable
 {
     const string Close = "click plotdescriptionPanel/RawImage/Closebtn";
