@@ -86,9 +86,9 @@ public static partial class ExperienceSceneBuilder
 
     public static void RegisterPrefabs()
     {
-        // The message box that JinRongExperienceManager.Message_show loads through SelmerioUI, by its bare name: the
-        // loading scene's clear has set SelmerioUI's orientation to AutoRotation before scene 3 opens.
-        Engine.RegisterPrefab("SelmerioMessgeBox", () =>
+        // The message box that JinRongExperienceManager.Message_show loads through SelmerioUI, from the orientation
+        // folder that SelmerioUI's forced portrait mode reads.
+        Engine.RegisterPrefab("Vertical/SelmerioMessgeBox", () =>
         {
             GameObject box = N(null, "SelmerioMessgeBox", typeof(CanvasGroup), typeof(SelmerioMessgeBox));
             N(box, "Background", typeof(Image));

@@ -243,14 +243,16 @@ public partial class JRService {
                 // Creates any missing parent folders first, because the file handler cannot open a
                 // path whose folder does not exist.
                 string dir = System.IO.Path.GetDirectoryName(savePath);
-                if (!System.IO.Directory.Exists(dir)) {
+                if (!string.IsNullOrEmpty(dir) && !System.IO.Directory.Exists(dir)) {
                     System.IO.Directory.CreateDirectory(dir);
                 }
                 dir = null;
                 Timing.RunCoroutine(GetFile_IEnumerator(url, savePath, action, timeout));
             } else {
                 // This message says the download failed because the file already exists.
-                action.callback(-1, null, "下载失败，文件已存在");
+                if (action.callback != null) {
+                    action.callback(-1, null, "下载失败，文件已存在");
+                }
             }
         } else if (action != null && action.callback != null) {
             action.callback(-1, null, "Url is null or empty");
@@ -279,8 +281,12 @@ public partial class JRService {
                 // Logs the handler's ContentLength as well, to help tell an empty response from a
                 // network failure.
                 Debug.LogError("Download error: " + www.error + ", url: " + url + ", save: " + savePath + ", size: " + ((DownloadHandlerFileRestore)www.downloadHandler).ContentLength);
-                action.callback(-1, savePath, www.error);
-            } else {
+                // Whatever body arrived is removed, so the same path can be downloaded again.
+                System.IO.File.Delete(savePath);
+                if (action.callback != null) {
+                    action.callback(-1, savePath, www.error);
+                }
+            } else if (action.callback != null) {
                 // A reply with no error but a ContentLength of 0 or less still counts as a failure
                 // (-1), with a null error text. An empty file therefore never reports success.
                 if (((DownloadHandlerFileRestore)www.downloadHandler).ContentLength <= 0) {
@@ -337,7 +343,7 @@ public partial class JRService {
     }
 
     /// <summary>
-    /// The caller's flag goes to the DownloadHandlerTexture constructor without change.
+    /// The handler's constructor takes a readable flag, so it gets the opposite of nonReadable.
     /// </summary>
     public void GetTexture(string url, bool nonReadable, JRService_texture action, int timeout = 0) {
         if (!string.IsNullOrEmpty(url) && action != null) {
@@ -354,7 +360,7 @@ public partial class JRService {
     IEnumerator<float> GetTexture_IEnumerator(string url, bool nonReadable, JRService_texture action, int timeout = 0) {
         using (UnityWebRequest www = UnityWebRequestTexture.GetTexture(url)) {
             www.timeout = timeout;
-            www.downloadHandler = new DownloadHandlerTexture(nonReadable);
+            www.downloadHandler = new DownloadHandlerTexture(!nonReadable);
             www.SendWebRequest();
             while (!www.isDone) {
                 if (action.downloadProgress != null) {

@@ -57,7 +57,7 @@ public class JinRongExperienceManager : SingletonByMonoBehaviour<JinRongExperien
 	private string timeURL = "http://cgi.im.qq.com/cgi-bin/cgi_svrtime";
 	IEnumerator ss(string URL)
     {
-        string url = "https://assets.example/changjing/cj.ab";
+        string url = URL;
 
         // Version 0: a bundle already in the cache is reused rather than downloaded again.
         downModel = WWW.LoadFromCacheOrDownload(url, 0);
@@ -159,7 +159,7 @@ public class JinRongExperienceManager : SingletonByMonoBehaviour<JinRongExperien
 		}
 
 		// Lightmap textures are applied only when the bundle loaded was "sh.sh".
-		if (LoadABnames== "sh.sh")
+		if (LoadABnames== "sh.sh" && ABss != null)
 		{
 			texture2D = ABss.LoadAllAssets<Texture2D> ();
 			Startlight();
@@ -172,11 +172,11 @@ public class JinRongExperienceManager : SingletonByMonoBehaviour<JinRongExperien
 	public void Update()
 	{
 		// The coroutines only raise flags, and the work runs here on the next frame. Each flag is
-		// reset after use so the load runs once.
+		// reset before use so the load runs once, even when it throws.
 		if (isModels)
 		{
-			LoadModel();
 			isModels = false;
+			LoadModel();
 		}
 
 		if (isLoadABs)
@@ -232,8 +232,8 @@ public class JinRongExperienceManager : SingletonByMonoBehaviour<JinRongExperien
 			{
 
                 // Always builds 16 slots, whatever the number of textures. A texture goes into a
-                // slot when its name contains the slot number as text and one of "light", "dir" or
-                // "shadowmask"; when several match, the last one in the array wins.
+                // slot when its name contains the slot number as "-N_" (as in Lightmap-10_comp_light)
+                // and one of "light", "dir" or "shadowmask"; when several match, the last one wins.
                 lightmapDatas = new LightmapData[16];
 				for (int j = 0; j < 16; j++)
                 {
@@ -241,11 +241,11 @@ public class JinRongExperienceManager : SingletonByMonoBehaviour<JinRongExperien
                     for (int i = 0; i < length; i++)
 					{
 						//根据图片名字查找
-						if (texture2D[i].name.Contains(j.ToString()) && texture2D[i].name.Contains("light"))
+						if (texture2D[i].name.Contains("-" + j + "_") && texture2D[i].name.Contains("light"))
 							lightmapDatas[j].lightmapColor = texture2D[i];
-						else if (texture2D[i].name.Contains(j.ToString()) && texture2D[i].name.Contains("dir"))
+						else if (texture2D[i].name.Contains("-" + j + "_") && texture2D[i].name.Contains("dir"))
 							lightmapDatas[j].lightmapDir = texture2D[i];
-						else if (texture2D[i].name.Contains(j.ToString()) && texture2D[i].name.Contains("shadowmask"))
+						else if (texture2D[i].name.Contains("-" + j + "_") && texture2D[i].name.Contains("shadowmask"))
 							lightmapDatas[j].shadowMask = texture2D[i];
 					}
 				}   

@@ -387,6 +387,7 @@ public class JinRongExperienceUIManager : MonoBehaviour
         Destroy(renderTexture);
 
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
         //生成图片成功之后的回调函数。
         callbackTexture2D?.Invoke(bytes);
     }

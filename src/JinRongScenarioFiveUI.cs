@@ -376,14 +376,14 @@ public class JinRongScenarioFiveUI : MonoBehaviour
         // Setting the cache size to the label count means the chart holds exactly one value per
         // label. Any extra data would scroll the oldest values out.
         _coordinateChart.maxCacheDataNumber= _alldefultbasevalue.AlldefultquekouvalueArrstr.Length;
+        quekouinitCount = 0;
         // This reads the gap data from the manager's _indexdata, while the text summary reads this
         // screen's copy. The points are added in dictionary enumeration order, and each one is
         // paired with the next axis label.
         foreach (KeyValuePair<allmouth, float> keyValue in SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditygap)
         {
-            // quekouinitCount is a field, so it carries over between calls. It is only reset to 0
-            // when the label count is reached. If the gap dictionary has fewer entries than
-            // labels, the next chart starts partway through the label array.
+            // quekouinitCount starts at 0 on every call, so each chart is labelled from the first
+            // label even when the gap dictionary has fewer entries than labels.
             _coordinateChart.AddXAxisData(_alldefultbasevalue.AlldefultquekouvalueArrstr[quekouinitCount],0);
             _coordinateChart.AddData(0, keyValue.Value);
             quekouinitCount++;
@@ -432,23 +432,22 @@ public class JinRongScenarioFiveUI : MonoBehaviour
     {
         // Each gauge value is divided by 20, then multiplied by 20 again for the Z angle, so the
         // angle equals the raw value in degrees. For example, 150 gives 7.5 and then 150 degrees.
-        // Above 180 (scaled over 9), the needle snaps back to 0 degrees instead of clamping at the
-        // top of the dial.
+        // Above 180 (scaled over 9), the needle stays at the top of the dial, 180 degrees.
         double VOne = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditycoverage/ 20f;
         if (VOne > 9)
         {
-            _obj1.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj1.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (VOne <= 9)
         {
             _obj1.transform.rotation = Quaternion.Euler(0, 0, (float)(VOne * 20));
         }
         // This is the same mapping as the first gauge. A liquidity ratio of 120 rotates the needle
-        // to 120 degrees, and 200 resets it to 0.
+        // to 120 degrees, and 200 stops it at 180.
         double VTwo = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio/ 20f;
         if (VTwo > 9)
         {
-            _obj2.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj2.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (VTwo <= 9)
         {
@@ -456,11 +455,11 @@ public class JinRongScenarioFiveUI : MonoBehaviour
         }
 
         // This is the same mapping as the first gauge. Values of 180 and below rotate by their own
-        // number of degrees, and larger values reset the needle to 0.
+        // number of degrees, and larger values stop the needle at 180.
         double VThere = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditymatchingrate/ 20f;
         if (VThere > 9)
         {
-            _obj3.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj3.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (VThere <= 9)
         {
@@ -472,7 +471,7 @@ public class JinRongScenarioFiveUI : MonoBehaviour
         double VFour = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._highqualityliquidity/ 20f;
         if (VFour > 9)
         {
-            _obj4.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj4.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (VFour <= 9)
         {
@@ -489,15 +488,15 @@ public class JinRongScenarioFiveUI : MonoBehaviour
     public void liquidityreport_reset()
     {
         float aOne = _indexdata._liquiditycoverage- _indexdata._liquiditycoveragelate;
-        // The difference is shown with two decimals. For example, 130 against 125.5 produces a
-        // rise of 4.50%.
-        textvalue1.text = "本期流动性覆盖率为" + _indexdata._liquiditycoverage + "%，较上期" +Str(aOne) + aOne.ToString("f2")+"%";
+        // The difference is shown with two decimals and no sign. For example, 130 against 125.5
+        // produces a rise of 4.50%, and 125.5 against 130 a fall of 4.50%.
+        textvalue1.text = "本期流动性覆盖率为" + _indexdata._liquiditycoverage + "%，较上期" +Str(aOne) + Mathf.Abs(aOne).ToString("f2")+"%";
         float aTwo = _indexdata._liquidityratio - _indexdata._liquidityratiolate;
-        textvalue2.text = "本期流动性比例为" + _indexdata._liquidityratio + "%，较上期" +Str(aTwo)+ aTwo.ToString("f2") + "%";
+        textvalue2.text = "本期流动性比例为" + _indexdata._liquidityratio + "%，较上期" +Str(aTwo)+ Mathf.Abs(aTwo).ToString("f2") + "%";
         float aThere = _indexdata._liquiditymatchingrate - _indexdata._liquiditymatchingratelate;
-        textvalue3.text = "本期流动性匹配率为" +_indexdata._liquiditymatchingrate+ "%，较上期" + Str(aThere) + aThere.ToString("f2") + "%"; 
+        textvalue3.text = "本期流动性匹配率为" +_indexdata._liquiditymatchingrate+ "%，较上期" + Str(aThere) + Mathf.Abs(aThere).ToString("f2") + "%"; 
         float aFour = _indexdata._highqualityliquidity - _indexdata._highqualityliquiditylate;
-        textvalue4.text = "本期优质流动性充足率为" + _indexdata._highqualityliquidity + "%，较上期" + Str(aFour) + aFour.ToString("f2") + "%";
+        textvalue4.text = "本期优质流动性充足率为" + _indexdata._highqualityliquidity + "%，较上期" + Str(aFour) + Mathf.Abs(aFour).ToString("f2") + "%";
     }
     public void Loananddrowliquiduty()
     {
@@ -525,7 +524,7 @@ public class JinRongScenarioFiveUI : MonoBehaviour
     private string Str(float value)
     {
         // A change of exactly zero is reported as a fall, because only a strictly positive value
-        // counts as a rise. The text then shows the signed figure, such as a fall of -1.50.
+        // counts as a rise. The text then shows the figure without its sign, such as a fall of 1.50.
         if (value > 0f)
         {
             upordown = "上升";

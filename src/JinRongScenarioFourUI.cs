@@ -863,7 +863,7 @@ public class JinRongScenarioFourUI : MonoBehaviour
                 }
                 else if ((_dateDropdown.options[0].text == "12个月"))
                 {
-                    interestText.text = "0.021";
+                    interestText.text = "0.015";
                 }
                 break;
             default:

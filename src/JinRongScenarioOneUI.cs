@@ -198,6 +198,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
         _coordinateChart.ClearAxisData();
         _coordinateChart.series.ClearData();
         _coordinateChart.maxCacheDataNumber = maxCacheDataNumber;
+        initCount = 0;
         // The loop counts AlldefultbasevalueArrs, but labels come from AlldefultbasevalueArrstr,
         // which must be at least as long.
         for (int i = 0; i < _alldefultbasevalue.AlldefultbasevalueArrs.Length; i++)
@@ -205,8 +206,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
             _coordinateChart.AddXAxisData(_alldefultbasevalue.AlldefultbasevalueArrstr[i]);
             _coordinateChart.AddData(0, _alldefultbasevalue.AlldefultbasevalueArrs[i] * 100);
             initCount++;
-            // initCount is a field. It resets to 0 only when the cap is hit, so a shorter array
-            // leaves it nonzero and the next call stops early.
+            // initCount starts at 0 on every call, so a shorter array is drawn in full each time.
             if (initCount >= maxCacheDataNumber)
             {
                 initCount = 0;
@@ -227,11 +227,11 @@ public class JinRongScenarioOneUI : MonoBehaviour
         // Chart capacity equals the label count, so any gap entries past that count are not
         // plotted.
         _coorquekouChart.maxCacheDataNumber = _alldefultbasevalue.AlldefultquekouvalueArrstr.Length;
+        coordinateChartquekouinitCount = 0;
 
         foreach (var kvp in SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditygap)
         {
-            // The index is a field, not a local. It returns to 0 only at the cap, so with fewer
-            // gap entries than labels a later call starts mid-array and can run past its end.
+            // The index starts at 0 on every call, so each chart is labelled from the first label.
             _coorquekouChart.AddXAxisData(_alldefultbasevalue.AlldefultquekouvalueArrstr[coordinateChartquekouinitCount]);
             _coorquekouChart.AddData(0, kvp.Value);
             coordinateChartquekouinitCount++;
@@ -379,7 +379,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
         var Liquiditycoveragepoint = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditycoverage / 20;
         if (Liquiditycoveragepoint > 9)
         {
-            _obj1.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj1.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (Liquiditycoveragepoint <= 9)
         {
@@ -390,7 +390,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
         var Liquidityratiopoint = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio / 20;
         if (Liquidityratiopoint > 9)
         {
-            _obj2.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj2.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (Liquidityratiopoint <= 9)
         {
@@ -402,7 +402,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
             ._liquiditymatchingrate / 20;
         if (Liquiditymatchingratepoint > 9)
         {
-            _obj3.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj3.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (Liquiditymatchingratepoint <= 9)
         {
@@ -413,7 +413,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
         var Highqualityliquiditypoint = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._highqualityliquidity / 20;
         if (Highqualityliquiditypoint > 9)
         {
-            _obj4.transform.rotation = Quaternion.Euler(0, 0, 0);
+            _obj4.transform.rotation = Quaternion.Euler(0, 0, 180);
         }
         else if (Highqualityliquiditypoint <= 9)
         {
@@ -429,32 +429,32 @@ public class JinRongScenarioOneUI : MonoBehaviour
                          _alldefultbasevalue.reportthemouth[SingletonByMonoBehaviour<JinRongExperienceManager>.instance.expectNum] + "我行流动性风险现状。";
         var depositvalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate;
         var Loanvalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loan - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loanlate;
-        // The growth rate is printed as the raw quotient deposit / depositlate with no formatting.
-        // A zero previous value gives infinity or NaN.
+        // Changes are printed without their sign, after the 上升/下降 word. The growth rate is the
+        // change over the previous value as a percentage; a zero previous value gives infinity or NaN.
         TextSet.text = "<color=#FFFFFF00>缩进</color>截至2019年" + _alldefultbasevalue.reportthemouth[SingletonByMonoBehaviour<JinRongExperienceManager>.instance.expectNum] + "30日，全行各项存款" +
-                       SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit.ToString("f2") + "万元，较上期" + Str(depositvalue) + (SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate).ToString("f2") + "万元，" + Str1(depositvalue) +
-                       "幅" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate + "。各项贷款" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loan.ToString("f2") + "万，较上期" + Str(Loanvalue) +
-                       Loanvalue.ToString("f2") + "万元，" + Str1(Loanvalue) + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loan / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loanlate + "幅，存贷比例为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._LDR + "，流动性比例" +
+                       SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit.ToString("f2") + "万元，较上期" + Str(depositvalue) + Mathf.Abs(SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate).ToString("f2") + "万元，" + Str1(depositvalue) +
+                       "幅" + Mathf.Abs(depositvalue / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate * 100).ToString("f2") + "%。各项贷款" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loan.ToString("f2") + "万，较上期" + Str(Loanvalue) +
+                       Mathf.Abs(Loanvalue).ToString("f2") + "万元，" + Str1(Loanvalue) + "幅" + Mathf.Abs(Loanvalue / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loanlate * 100).ToString("f2") + "%，存贷比例为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._LDR + "，流动性比例" +
                        SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio + "。";
 
         var Liquiditycoveragevalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditycoverage - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditycoveragelate;
         index2pointer1text.text = "  本期流动性覆盖率为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditycoverage + "%，较上期" + Str(Liquiditycoveragevalue) +
-                                  Liquiditycoveragevalue.ToString("f2") + "%";
+                                  Mathf.Abs(Liquiditycoveragevalue).ToString("f2") + "%";
 
         var Liquidityratiovalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratiolate;
         index2pointer2text.text = "  本期流动性比例为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio + "%，较上期" + Str(Liquidityratiovalue) +
-                                  Liquidityratiovalue.ToString("f2") + "%";
+                                  Mathf.Abs(Liquidityratiovalue).ToString("f2") + "%";
 
         var Liquiditymatchingratevalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditymatchingrate -
                                          SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditymatchingratelate;
         index2pointer3text.text = "  本期流动性匹配率为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquiditymatchingrate + "%，较上期" + Str(Liquiditymatchingratevalue) +
-                                  Liquiditymatchingratevalue.ToString("f2") + "%";
+                                  Mathf.Abs(Liquiditymatchingratevalue).ToString("f2") + "%";
 
 
         var Highqualityliquidityvalue = SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._highqualityliquidity -
                                         SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._highqualityliquiditylate;
         index2pointer4text.text = "  本期优质流动性充足率为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._highqualityliquidity + "%，较上期" + Str(Highqualityliquidityvalue) +
-                                  Highqualityliquidityvalue.ToString("f2") + "%";
+                                  Mathf.Abs(Highqualityliquidityvalue).ToString("f2") + "%";
 
         // The text shows the warning as soon as one gap reaches 50000, and otherwise the normal
         // message. With an empty gap collection the text is left unchanged.

@@ -150,8 +150,10 @@ public class JinRongStartUIManager : MonoBehaviour
         // draw, 1 reopens theory, anything else shows navigation.
         if (Planrecord.Allplannum == 2)
         {
+            _overallnavigationPanel.SetActive(false);
             _TheoreticalknowledgePanel.SetActive(false);
             _TheoreticalktestPanel.SetActive(true);
+            planPanel.gameObject.SetActive(true);
             testPanel();
             set_planGound();
         }

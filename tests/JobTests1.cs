@@ -178,7 +178,7 @@ public class JobTests1
         Start();
         Planrecord.Allplannum = 2;
         TeacherLogin();
-        Assert.True(Active("TheoreticalktestPanel"));
+        Assert.True(Active("TheoreticalktestPanel") && Active("planPanel") && !Active("overallnavigationPanel"));
         Assert.Equal(10, Enumerable.Range(0, 11).Count(i => Active("question(Clone)[" + i + "]")));
         Assert.Equal(new[] { 1, 2 }, Markers());
         Assert.True(Get<Image>("step2/marker").color == current);

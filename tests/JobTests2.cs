@@ -113,7 +113,7 @@ public class JobTests2 : IDisposable
         Assert.Equal(40, Points("Panel1/supervisePanel/linechart_stackedcundaibi", 1).Last(), 3);
         Do("click FTPSetBtn");
         Assert.Equal("报告时间:2019年8月", Text("Texttitle0"));
-        Assert.Contains("全行各项存款500000.00万元", Text("TextSet"));
+        Assert.Contains("全行各项存款500000.00万元，较上期上升20000.00万元，增幅4.17%。各项贷款350000.00万，较上期上升10000.00万元，增幅2.94%，", Text("TextSet"));
         Assert.Equal("存贷比为70%", Text("TexturePanel/text6"));
         Do("click Submitbtn");
         Assert.Equal(14, Points("Panel3/supervisePanel/linechart_smooth").Count);
@@ -257,6 +257,9 @@ public class JobTests2 : IDisposable
         Do("click Panel0/nextBtn");
         Assert.Equal("共10题，答对0题，答错10题。得分:0", Text("childPanel1/Titlevalue"));
         Assert.StartsWith("本期流动性比例为" + Data._liquidityratio + "%", Text("Panel1/childPanel2/TexturePanel/text2"));
+        // A coverage above 180 (here 207.5) holds the needle at the top of the dial; a fall is written without its sign.
+        Assert.Equal(180, Z("Panel1/childPanel2/TexturePanel/IndexTuPanel/Image1/pointer"), 2);
+        Assert.EndsWith("较上期下降22.10%", Text("Panel1/childPanel2/TexturePanel/text1"));
         Do("click Panel1/rightBtn");
         Assert.Equal("调高 维持 调低", string.Join(" ", new[] { "short", "middle", "long" }.Select(t => Text(t + "textTexture/" + t + "text"))));
         Do("click Panel2/rightBtn");

@@ -122,6 +122,7 @@ public class LibraryTests
             s.Delete(u + "d", R("delete request"));
             s.Get(u + "missing", T("http error"));
             s.GetFile(u + "f", Path.Combine(dir, "f.txt"), T("file"));
+            s.GetFile(u + "missing", Path.Combine(dir, "m.txt"), T("file error"));
             s.GetTexture(u + "png", new SelmerioService.SelmerioService_texture { callback = (c, t, e) => got["texture"] = c + " " + t.width + "x" + t.height });
             s.GetAssetBundle(u + "b", B("bundle"));
             s.GetAssetBundle(u + "b", 12345u, B("bundle wrong crc"));
@@ -147,7 +148,9 @@ public class LibraryTests
             Assert.Equal("200 DELETE", got["delete request"]);
             Assert.Equal("200 True", got["delete data"]);
             Assert.Equal("404 ", got["http error"]);
+            Assert.Equal("200 " + Path.Combine(dir, "f.txt"), got["file"]);
             Assert.Equal("GET /f ", File.ReadAllText(Path.Combine(dir, "f.txt")));
+            Assert.False(File.Exists(Path.Combine(dir, "m.txt"))); // the error body is not kept
             Assert.Equal("200 3x2", got["texture"]);
             Assert.Equal("200 True ", got["bundle"]);
             Assert.StartsWith("200 False CRC Mismatch", got["bundle wrong crc"]);
@@ -183,6 +186,7 @@ public class LibraryTests
             j.Get(u + "missing", T("http error"));
             j.GetFile(u + "f", Path.Combine(dir, "sub", "f.txt"), T("file"));
             j.GetFile(u + "empty", Path.Combine(dir, "empty.txt"), T("empty file"));
+            j.GetFile(u + "missing", Path.Combine(dir, "m.txt"), T("file error"));
             j.GetTexture(u + "png", new JRService.JRService_texture { callback = (c, t, e) => got["texture"] = c + " " + t.width });
             j.Delete("", new JRService.JRService_data { callback = (c, d, e) => got["empty url"] = c + " " + e });
             Assert.Equal("-1 Url is null or empty", got["empty url"]);
@@ -198,6 +202,7 @@ public class LibraryTests
             Assert.Equal("1 " + Path.Combine(dir, "sub", "f.txt"), got["file"]);
             Assert.Equal("GET /f ", File.ReadAllText(Path.Combine(dir, "sub", "f.txt")));
             Assert.StartsWith("-1 ", got["empty file"]);
+            Assert.False(File.Exists(Path.Combine(dir, "m.txt"))); // the error body is not kept
             Assert.Equal("1 3", got["texture"]);
 
             j.GetFile(u + "f", Path.Combine(dir, "sub", "f.txt"), T("file again"));
@@ -228,12 +233,11 @@ public class LibraryTests
         Engine.Frame();
         Assert.Same(monitor, found);
 
-        // A scene change (its canvas gone) empties the cache and drops the canvas; later loads take the prefab by its bare name.
+        // A scene change (its canvas gone) empties the cache and drops the canvas; later loads still take the orientation folder.
         UnityEngine.Object.Destroy(canvas);
         Engine.Frame();
         ui.clearOnScene();
         Assert.False(ui.SelmerioUI_has<FpsMonitor>());
-        Engine.RegisterPrefab("Canvas_normal", () => new GameObject("Canvas_normal", typeof(RectTransform)));
         ui.SelmerioCanvas_load();
         canvas = GameObject.Find("Canvas_normal");
 

@@ -7,7 +7,7 @@ namespace Selmerio.framework {
          * 获取目前streamingAssets路径下的路径
          **/
         public static string streamingAssetsPath {
-            get { return "file://" + Application.streamingAssetsPath + "/"; }
+            get { return (Application.streamingAssetsPath.Contains("://") ? "" : "file://") + Application.streamingAssetsPath + "/"; }
         }
         public static string persistentDataPath {
             get { return "file://" + Application.persistentDataPath + "/"; }

@@ -5,8 +5,7 @@ using Selmerio.mvvm;
 namespace Selmerio.ui
 {
     /// <summary>
-    /// 公用消息提示框，由SelmerioUI从预置"SelmerioMessgeBox"加载
-    /// （切屏清空后SelmerioUI不再加方向文件夹）。
+    /// 公用消息提示框，由SelmerioUI从预置"Vertical/SelmerioMessgeBox"加载
     /// 预置根物体带RectTransform、CanvasGroup和本组件，子物体：
     /// Background（Image）、LoadingIcon（Image + UILoading）、Text（Text）
     /// </summary>

@@ -237,7 +237,7 @@ namespace Selmerio.ui
         public void clearOnScene()
         {
             ///需重新设置转屏参数  否则转竖屏会导致背景横屏，所以采用统一横屏
-            orientationMode = OrientationMode.AutoRotation;
+            orientationMode = OrientationMode.Horizontal;
 
             selmerio_ui.Clear();
             // Only the reference is dropped; SelmerioCanvas_load must run again for the next scene

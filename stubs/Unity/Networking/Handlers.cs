@@ -50,7 +50,7 @@ namespace UnityEngine.Networking
             return true;
         }
         protected internal override void CompleteContent() { if (fs == null) fs = File.Create(path); Dispose(); }
-        protected internal override string GetText() { return null; }
+        protected internal override string GetText() { throw new System.NotSupportedException("Raw data access is not supported"); }
         public override void Dispose() { fs?.Dispose(); fs = null; }
     }
 

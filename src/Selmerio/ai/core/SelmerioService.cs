@@ -350,7 +350,7 @@ namespace Selmerio.ai.core
 			if (!string.IsNullOrEmpty(url) && action!=null) {
 				if (!File.Exists(savePath)) {
 					string directoryPath=Path.GetDirectoryName(savePath);
-					if (!Directory.Exists(directoryPath)) {
+					if (!string.IsNullOrEmpty(directoryPath) && !Directory.Exists(directoryPath)) {
 						Directory.CreateDirectory(directoryPath);
 					}
 					Timing.RunCoroutine(GetFile_IEnumerator(url,savePath,action,timeout));
@@ -379,15 +379,16 @@ namespace Selmerio.ai.core
 				uwr.downloadHandler= new DownloadHandlerFile(savePath);
 				yield return Timing.WaitUntilDone(uwr.SendWebRequest());
 				// The file handler writes whatever body arrives, so after an HTTP error the error
-				// body is already at savePath. A later call with the same path is then refused.
+				// body is removed from savePath, and a later call with the same path can retry.
 				if(uwr.isHttpError || uwr.isNetworkError) {
 					Debug.Log(uwr.error);
+					File.Delete(savePath);
 				    if (action!=null && action.callback!=null) {
 						action.callback(uwr.responseCode,null,uwr.error);
 					}
 				}else {
 					if (action!=null && action.callback!=null) {
-						action.callback(uwr.responseCode,uwr.downloadHandler.text,uwr.error);
+						action.callback(uwr.responseCode,savePath,uwr.error);
 					}
                 }
 			}
