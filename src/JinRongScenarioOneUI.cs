@@ -432,7 +432,7 @@ public class JinRongScenarioOneUI : MonoBehaviour
         // Changes are printed without their sign, after the 上升/下降 word. The growth rate is the
         // change over the previous value as a percentage; a zero previous value gives infinity or NaN.
         TextSet.text = "<color=#FFFFFF00>缩进</color>截至2019年" + _alldefultbasevalue.reportthemouth[SingletonByMonoBehaviour<JinRongExperienceManager>.instance.expectNum] + "30日，全行各项存款" +
-                       SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit.ToString("f2") + "万元，较上期" + Str(depositvalue) + Mathf.Abs(SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit - SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate).ToString("f2") + "万元，" + Str1(depositvalue) +
+                       SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._deposit.ToString("f2") + "万元，较上期" + Str(depositvalue) + Mathf.Abs(depositvalue).ToString("f2") + "万元，" + Str1(depositvalue) +
                        "幅" + Mathf.Abs(depositvalue / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._depositlate * 100).ToString("f2") + "%。各项贷款" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loan.ToString("f2") + "万，较上期" + Str(Loanvalue) +
                        Mathf.Abs(Loanvalue).ToString("f2") + "万元，" + Str1(Loanvalue) + "幅" + Mathf.Abs(Loanvalue / SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._loanlate * 100).ToString("f2") + "%，存贷比例为" + SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._LDR + "，流动性比例" +
                        SingletonByMonoBehaviour<JinRongExperienceManager>.instance._indexdata._liquidityratio + "。";
